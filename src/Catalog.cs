@@ -257,7 +257,7 @@ public sealed partial class Catalog
             Newtonsoft.Json.Linq.Extensions.Value<int>(jo["edge_follow"]["count"])));
 
         MM.SetBiography(Newtonsoft.Json.Linq.Extensions.Value<string>(jo["biography"]));
-        Newtonsoft.Json.Linq.Extensions.Value<string>(jo["external_url"]);
+        MM.SetExternalUrl(Newtonsoft.Json.Linq.Extensions.Value<string>(jo["external_url"]));
         MM.SetNickname(StringDecoder.DecodeString(-2004102493));
 
         return MM;
@@ -285,7 +285,7 @@ public sealed partial class Catalog
             Newtonsoft.Json.Linq.Extensions.Value<int>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["edge_follow"]["count"])));
 
         bMM.SetBiography(Newtonsoft.Json.Linq.Extensions.Value<string>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["biography"]));
-        Newtonsoft.Json.Linq.Extensions.Value<string>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["external_url"]);
+        bMM.SetExternalUrl(Newtonsoft.Json.Linq.Extensions.Value<string>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["external_url"]));
         bMM.SetNickname(StringDecoder.DecodeString(-2004102493));
         bMM.SetUserId(0);
         return bMM;
@@ -325,6 +325,11 @@ public sealed partial class Catalog
     {
         private EventHandler<ValueEventArgs<Dictionary<string, CatalogItem>>> changed;
         private Dictionary<string, CatalogItem> items = new Dictionary<string, CatalogItem>();
+
+        public void AddItemsChangedHandler(EventHandler<ValueEventArgs<Dictionary<string, CatalogItem>>> handler)
+        {
+            changed += handler;
+        }
 
         public bool ContainsKey(string key)
         {
@@ -440,6 +445,10 @@ public sealed partial class Catalog
                 this.followerCount = followerCount;
                 this.followingCount = followingCount;
             }
+
+            public int nh() => this.mediaCount;
+            public int ni() => this.followerCount;
+            public int nj() => this.followingCount;
         }
     }
 

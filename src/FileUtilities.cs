@@ -34,8 +34,8 @@ public sealed class FileUtilities
     public static FileKind GetFileKind(string path)
     {
         string settingsFile = Path.Combine(Application.StartupPath, StringDecoder.DecodeString(-2004099837));
-        string firstExtensions = FileLookup.ReadValue(StringDecoder.DecodeString(-2004099772), settingsFile, StringDecoder.DecodeString(-2004099811));
-        string secondExtensions = FileLookup.ReadValue(StringDecoder.DecodeString(-2004099794), settingsFile, StringDecoder.DecodeString(-2004099811));
+        string firstExtensions = FileLookup.ReadXmlValue(StringDecoder.DecodeString(-2004099772), settingsFile, StringDecoder.DecodeString(-2004099811));
+        string secondExtensions = FileLookup.ReadXmlValue(StringDecoder.DecodeString(-2004099794), settingsFile, StringDecoder.DecodeString(-2004099811));
 
         string extension = Path.GetExtension(path);
         if (firstExtensions.Contains(extension))

@@ -206,7 +206,7 @@ public sealed partial class MainForm : Form
 		// different RefreshView overloads.
 		this.catalog.AddCountChangedHandler(new EventHandler<ValueEventArgs<int>>(this.RefreshView));
 		this.catalog.AddCountChangedHandler(new EventHandler<ValueEventArgs<Catalog>>(this.RefreshView));
-		this.settingsStore.AddTextChangedHandler(new EventHandler<ValueEventArgs<string>>(this.RefreshView));
+		this.settingsStore.AddSearchHandler(new EventHandler<ValueEventArgs<string>>(this.RefreshView));
 		this.selectedItems.AddItemsChangedHandler(new EventHandler<ValueEventArgs<Dictionary<string, Catalog.CatalogItem>>>(this.RefreshView));
 		// These calls draw the view once before any change event has fired, so it starts out
 		// filled.

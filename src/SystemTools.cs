@@ -125,9 +125,9 @@ public sealed class StatsCard : UserControl
     /// </summary>
     public void ShowCaptions()
     {
-        this.mediaCountBottomLabel.Text = CaptionTexts.qk[2];
-        this.followCountBottomLabel.Text = CaptionTexts.qk[3];
-        this.followingCountBottomLabel.Text = CaptionTexts.qk[4];
+        this.mediaCountBottomLabel.Text = CaptionTexts.Lines[2];
+        this.followCountBottomLabel.Text = CaptionTexts.Lines[3];
+        this.followingCountBottomLabel.Text = CaptionTexts.Lines[4];
     }
 
     protected override void Dispose(bool disposing)

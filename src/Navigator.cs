@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+/// <summary>
+/// A plain panel of the main window.
+/// </summary>
+public sealed class Navigator : Panel
+{
+}

@@ -40,7 +40,7 @@ def profile_page(name, user):
         'edge_followed_by': {'count': user['followers']},
         'edge_follow': {'count': user['following']}}}]}}
     return ('<!DOCTYPE html><html><head><title>%s</title></head><body><script>window._sharedData = '
-            '{"owner":%s"connected_fb_page":null,"is_private":%s,"pavilion":true};</script></body></html>'
+            '{"owner":{%s"connected_fb_page":null,"is_private":%s,"pavilion":true};</script></body></html>'
             % (name, json.dumps(profile), 'true' if user['is_private'] else 'false'))
 
 

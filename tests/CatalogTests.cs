@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+public class CatalogTests
+{
+    /// <summary>
+    /// Pages through the stand-in's feed as the main window does and records the events.
+    /// </summary>
+    private static Catalog Fetch(string userName, List<int> counts)
+    {
+        Catalog catalog = new Catalog();
+        int completed = 0;
+        catalog.AddCountChangedHandler((sender, e) => counts.Add(e.GetValue()));
+        catalog.AddCountChangedHandler((object sender, ValueEventArgs<Catalog> e) => completed++);
+        catalog.LoadInBackground(userName);
+        Reach.PumpUntil(() => completed == 1);
+        return catalog;
+    }
+
+    [Fact]
+    public void PagingStopsAtLastPageAndKeepsFirstSeenPost()
+    {
+        List<int> counts = new List<int>();
+        Catalog catalog = Fetch("dave", counts);
+        Assert.Equal(new[] { 4, 4 }, counts);
+        Assert.Equal("Two, first seen", catalog.GetItems()["1500000200"].GetDescription());
+    }
+
+    [Fact]
+    public void EntriesWithoutCaptionOrWithVideoAreRead()
+    {
+        List<int> counts = new List<int>();
+        Dictionary<string, Catalog.CatalogItem> items = Fetch("alice", counts).GetItems();
+        Assert.Equal(new[] { 4, 6 }, counts);
+        Assert.Equal(string.Empty, items["1700000400"].GetDescription());
+        Assert.Equal(Catalog.Kind.Video, items["1700000500"].GetKind());
+        Assert.Equal("https://www.instagram.com/media/alice/l/a5.mp4", items["1700000500"].GetVideoUrl());
+        Assert.Null(items["1700000600"].GetVideoUrl());
+        Assert.Equal("https://www.instagram.com/media/alice/t/a6.png", items["1700000600"].GetSource().GetThumbnailUrl());
+    }
+}

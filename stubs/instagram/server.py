@@ -62,6 +62,14 @@ def feed_page(name, user, max_id):
     return json.dumps({'items': items, 'more_available': start + PAGE_SIZE < len(posts)})
 
 
+class Server(ThreadingHTTPServer):
+    def finish_request(self, request, client_address):
+        # The TLS handshake runs on the request's own thread, so a client that stops halfway
+        # holds up no other client.
+        request.settimeout(10)
+        self.RequestHandlerClass(self.context.wrap_socket(request, server_side=True), client_address, self)
+
+
 class Handler(BaseHTTPRequestHandler):
     def do_GET(self):
         url = urlsplit(self.path)
@@ -89,8 +97,7 @@ class Handler(BaseHTTPRequestHandler):
 
 if __name__ == '__main__':
     cert, key, port = sys.argv[1], sys.argv[2], int(sys.argv[3]) if len(sys.argv) > 3 else 443
-    server = ThreadingHTTPServer(('127.0.0.1', port), Handler)
-    context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
-    context.load_cert_chain(cert, key)
-    server.socket = context.wrap_socket(server.socket, server_side=True)
+    server = Server(('127.0.0.1', port), Handler)
+    server.context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+    server.context.load_cert_chain(cert, key)
     server.serve_forever()

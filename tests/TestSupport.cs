@@ -17,7 +17,8 @@ internal static class Reach
 
     public static T Get<T>(object target, string field)
     {
-        return (T)target.GetType().GetField(field, All).GetValue(target);
+        Type type = target as Type ?? target.GetType();
+        return (T)type.GetField(field, All).GetValue(target is Type ? null : target);
     }
 
     public static object Call(object target, string method, params object[] args)

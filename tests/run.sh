@@ -4,9 +4,10 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build -nologo -v q AppTests.csproj
-runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net452/xunit.console.exe"
+# The runner sits beside the program, so Application.StartupPath is the program's folder.
+cp "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net452/* bin/Debug/net48/
 set +e
-MONO_IOMAP=all xvfb-run -a mono "$runner" bin/Debug/net48/AppTests.dll -noshadow "$@" | tee /tmp/xunit.out
+MONO_IOMAP=all xvfb-run -a mono bin/Debug/net48/xunit.console.exe bin/Debug/net48/AppTests.dll -noshadow "$@" | tee /tmp/xunit.out
 status=${PIPESTATUS[0]}
 set -e
 line=$(grep 'AppTests  Total:' /tmp/xunit.out || true)

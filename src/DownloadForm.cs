@@ -80,6 +80,7 @@ public sealed partial class DownloadForm : Form
         this.buttonPanel.Controls.AddRange(new Control[] { this.cancelButton, this.closeButton });
         this.buttonPanel.Dock = DockStyle.Bottom;
         this.buttonPanel.Height = 36;
+        this.AcceptButton = this.closeButton;
         this.ClientSize = new Size(420, 160);
         this.Controls.AddRange(new Control[] { this.contentPanel, this.buttonPanel });
         this.FormBorderStyle = FormBorderStyle.FixedDialog;

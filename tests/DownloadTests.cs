@@ -25,7 +25,7 @@ public class DownloadTests
         string folder = NewFolder();
         using (MainForm form = MainFormTests.LoadUser("alice"))
         {
-            typeof(MainForm).GetField("outputFolder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, folder);
+            Reach.Set(form, "outputFolder", folder);
             Reach.Call(form, "OnDownloadAllClick", form, EventArgs.Empty);
             Label progress = Reach.Get<CustomLabel>(form, "tabLabel2");
             Reach.PumpUntil(() => progress.Text.StartsWith("Finished"));
@@ -43,7 +43,7 @@ public class DownloadTests
         using (MainForm form = MainFormTests.LoadUser("alice"))
         using (DialogForm dialog = new DialogForm())
         {
-            typeof(MainForm).GetField("outputFolder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, folder);
+            Reach.Set(form, "outputFolder", folder);
             Catalog.CatalogItem video = Reach.Get<Catalog>(form, "catalog").GetItems()["1700000500"];
             dialog.SetPost(video);
             dialog.Show(form);

@@ -21,6 +21,11 @@ internal static class Reach
         return (T)type.GetField(field, All).GetValue(target is Type ? null : target);
     }
 
+    public static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, All).SetValue(target, value);
+    }
+
     public static object Call(object target, string method, params object[] args)
     {
         Type type = target as Type ?? target.GetType();

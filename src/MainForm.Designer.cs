@@ -162,7 +162,7 @@ public sealed partial class MainForm : Form
         this.productNameLabel.AutoSize = true;
         this.versionLabel.Location = new Point(12, 36);
         this.versionLabel.AutoSize = true;
-        this.aboutContentPanel.Controls.AddRange(new Control[] { this.aboutTitleLabel, this.aboutPictureBox, this.logoPictureBox, this.productNameLabel, this.versionLabel,
+        this.aboutContentPanel.Controls.AddRange(new Control[] { this.productNameLabel, this.versionLabel, this.aboutTitleLabel, this.aboutPictureBox, this.logoPictureBox,
             this.aboutLabel1, this.aboutLabel2, this.aboutLabel3, this.aboutLabel4, this.aboutLabel5, this.aboutLabel6, this.aboutLabel7 });
         this.aboutContentPanel.Dock = DockStyle.Fill;
         this.aboutLinksPanel.Controls.AddRange(new Control[] { this.linkLabel1, this.linkLabel2, this.linkLabel3, this.linkLabel4,

@@ -121,7 +121,7 @@ public sealed class StatsCard : UserControl
     }
 
     /// <summary>
-    /// CaptionTexts.qk must hold at least five entries, or this throws IndexOutOfRangeException.
+    /// CaptionTexts.Lines must hold at least five entries, or this throws IndexOutOfRangeException.
     /// </summary>
     public void ShowCaptions()
     {

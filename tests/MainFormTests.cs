@@ -19,6 +19,24 @@ public class MainFormTests
         }
     }
 
+    [Fact]
+    public void AboutShowsProductNameAndVersionUncovered()
+    {
+        using (MainForm form = new MainForm())
+        {
+            form.Show();
+            Reach.Call(form, "OnMenuClick", Reach.Get<CustomLabel>(form, "menuLabel3"), EventArgs.Empty);
+            Application.DoEvents();
+            Control.ControlCollection about = Reach.Get<Panel>(form, "aboutContentPanel").Controls;
+            foreach (string name in new[] { "productNameLabel", "versionLabel" })
+            {
+                Label label = Reach.Get<Label>(form, name);
+                Assert.True(label.Visible);
+                Assert.DoesNotContain(about.Cast<Control>(), c => about.GetChildIndex(c) < about.GetChildIndex(label) && c.Visible && c.Bounds.IntersectsWith(label.Bounds));
+            }
+        }
+    }
+
     /// <summary>
     /// Types the name into the search control and presses Enter, as a user does.
     /// </summary>

@@ -243,12 +243,12 @@ public sealed partial class Catalog
         string data = easyHttp.Data(response, "\"owner\":{", "\"connected_fb_page\"").ToString();
         string[] result = data.Split(new string[] { "\"," }, StringSplitOptions.None);
         string recons = easyHttp.Data(result[result.GetUpperBound(0)], "\"pk\"", "\",\"full_name\"");
-        File.WriteAllText("C:\\Users\\Ixravia.Welreno\\Downloads\\InstagramDownloader\\InstagramDownloader\\debug.txt", recons);
+        File.WriteAllText(Path.Combine(Application.StartupPath, "debug.txt"), recons);
         JToken jo = JToken.Parse(recons);
-        MM.SetPrivate(easyHttp.Data(response, "\"is_private\":", ",\"pavili").Equals("false"));
+        MM.SetPrivate(easyHttp.Data(response, "\"is_private\":", ",\"pavili").Equals("true"));
         MM.SetUserName(StringDecoder.DecodeString(-2004102493));
         MM.SetFullName(Newtonsoft.Json.Linq.Extensions.Value<string>(jo["full_name"]));
-        MM.SetUserId(Newtonsoft.Json.Linq.Extensions.Value<int>(jo["taken_at"]));
+        MM.SetUserId(Newtonsoft.Json.Linq.Extensions.Value<int>(jo["pk"]));
 
         // Dimensions takes the media, follower and following counts in that order.
         MM.SetCounts(new PageInfo.Dimensions(
@@ -275,7 +275,7 @@ public sealed partial class Catalog
         string[] parts = bVal.Split(new string[] { "\"," }, StringSplitOptions.None);
         string result = easyHttp.Data(aMM, "\"owner\":{", "\"connected_fb_page\"");
         JToken jo = JToken.Parse(result);
-        bMM.SetPrivate(easyHttp.Data(aMM, "\"is_private\":", ",\"pavili").Equals("false"));
+        bMM.SetPrivate(easyHttp.Data(aMM, "\"is_private\":", ",\"pavili").Equals("true"));
         bMM.SetUserName(StringDecoder.DecodeString(-2004102493));
         bMM.SetFullName(Newtonsoft.Json.Linq.Extensions.Value<string>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["full_name"]));
 
@@ -343,7 +343,8 @@ public sealed partial class Catalog
 
         public bool Remove(string key)
         {
-            items.Remove(key);
+            if (!items.Remove(key))
+                return false;
             if (changed != null)
                 changed(this, new ValueEventArgs<Dictionary<string, CatalogItem>>(items));
             return true;
@@ -362,7 +363,12 @@ public sealed partial class Catalog
         public CatalogItem this[string key]
         {
             get { return items[key]; }
-            set { items[key] = value; }
+            set
+            {
+                items[key] = value;
+                if (changed != null)
+                    changed(this, new ValueEventArgs<Dictionary<string, CatalogItem>>(items));
+            }
         }
 
         public void Add(KeyValuePair<string, CatalogItem> item)

@@ -38,11 +38,11 @@ public sealed class FileUtilities
         string secondExtensions = FileLookup.ReadXmlValue(StringDecoder.DecodeString(-2004099794), settingsFile, StringDecoder.DecodeString(-2004099811));
 
         string extension = Path.GetExtension(path);
-        if (firstExtensions.Contains(extension))
+        if (extension != string.Empty && firstExtensions.Contains(extension))
         {
             return FileKind.Image;
         }
-        if (secondExtensions.Contains(extension))
+        if (extension != string.Empty && secondExtensions.Contains(extension))
         {
             return FileKind.Video;
         }

@@ -376,9 +376,9 @@ internal sealed class FileDownloader : IDisposable
 	}
 
 	/// <summary>
-	/// The disposed flag makes repeated calls do nothing. The managed component is released only
-	/// when disposing is true, because during finalization it may already have been finalized. The
-	/// handle is closed on both paths.
+	/// The disposed flag makes repeated calls do nothing. The managed component and web client are
+	/// released only when disposing is true, because during finalization they may already have been
+	/// finalized. The handle is closed on both paths.
 	/// </summary>
 	protected void ReleaseResources(bool disposing)
 	{
@@ -387,6 +387,7 @@ internal sealed class FileDownloader : IDisposable
 			if (disposing)
 			{
 				this.component.Dispose();
+				this.webClient.Dispose();
 			}
 			FileDownloader.CloseHandle(this.handle);
 			this.handle = IntPtr.Zero;
@@ -433,6 +434,8 @@ internal sealed class FileDownloader : IDisposable
 	/// </summary>
 	public void StartDownload(string url, string localFilename)
 	{
+		this.webClient.DownloadFileCompleted -= this.OnCompleted;
+		this.webClient.DownloadProgressChanged -= this.OnProgressChanged;
 		this.webClient.DownloadFileCompleted += this.OnCompleted;
 		this.webClient.DownloadProgressChanged += this.OnProgressChanged;
 		this.webClient.DownloadFileAsync(new Uri(url), localFilename);
@@ -460,12 +463,18 @@ internal sealed class FileDownloader : IDisposable
 	/// </summary>
 	protected void OnProgressChanged(object sender, DownloadProgressChangedEventArgs e)
 	{
-		this.progressChanged(sender, e);
+		if (this.progressChanged != null)
+		{
+			this.progressChanged(sender, e);
+		}
 	}
 
 	protected void OnCompleted(object sender, AsyncCompletedEventArgs e)
 	{
-		this.completed(sender, e);
+		if (this.completed != null)
+		{
+			this.completed(sender, e);
+		}
 	}
 
 	private IntPtr handle;

@@ -52,7 +52,7 @@ public sealed partial class MainForm : Form
         string userName = e.GetValue().Trim();
         this.currentPage = this.catalog.LoadCachedPage(userName);
         this.statsCard.ShowStats(this.currentPage);
-        this.settingsStore.SetIconVisible(this.currentPage.IsPrivate());
+        this.settingsStore.SetIconVisible(!this.currentPage.IsPrivate());
         this.isLoading = true;
         this.catalog.LoadInBackground(userName);
     }

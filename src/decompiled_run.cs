@@ -111,6 +111,8 @@ public sealed class Cache
     }
     public void StartDownload(string url_file, string full_path)
     {
+        this.client.DownloadFileCompleted -= new AsyncCompletedEventHandler(this.OnDownloadCompleted);
+        this.client.DownloadProgressChanged -= new DownloadProgressChangedEventHandler(this.OnProgressChanged);
         this.client.DownloadFileCompleted += new AsyncCompletedEventHandler(this.OnDownloadCompleted);
         this.client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(this.OnProgressChanged);
         this.client.DownloadFileAsync(new Uri(url_file), full_path);
@@ -119,6 +121,8 @@ public sealed class Cache
     {
         if (!this.IsCancelled)
         {
+            this.client.DownloadFileCompleted -= new AsyncCompletedEventHandler(this.OnDownloadCompleted);
+            this.client.DownloadProgressChanged -= new DownloadProgressChangedEventHandler(this.OnProgressChanged);
             this.client.DownloadFileCompleted += new AsyncCompletedEventHandler(this.OnDownloadCompleted);
             this.client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(this.OnProgressChanged);
             this.client.DownloadFile(new Uri(url_file), full_path);
@@ -132,7 +136,7 @@ public sealed class Cache
             }
             if (this.downloadCompleted != null)
             {
-                this.downloadCompleted(this, new AsyncCompletedEventArgs(new Exception(), false, this));
+                this.downloadCompleted(this, new AsyncCompletedEventArgs(null, false, this));
             }
         }
     }
@@ -173,7 +177,10 @@ public sealed class Cache
         {
             return;
         }
-        this.finished(this, null);
+        if (this.finished != null)
+        {
+            this.finished(this, null);
+        }
     }
     public void Cancel()
     {
@@ -181,11 +188,17 @@ public sealed class Cache
     }
     protected void OnProgressChanged(object sender, DownloadProgressChangedEventArgs e)
     {
-        this.progressChanged(sender, e);
+        if (this.progressChanged != null)
+        {
+            this.progressChanged(sender, e);
+        }
     }
     protected void OnDownloadCompleted(object sender, AsyncCompletedEventArgs e)
     {
-        this.downloadCompleted(sender, e);
+        if (this.downloadCompleted != null)
+        {
+            this.downloadCompleted(sender, e);
+        }
     }
 }
 public sealed class TrialChecker

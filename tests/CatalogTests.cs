@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 public class CatalogTests
@@ -38,5 +40,25 @@ public class CatalogTests
         Assert.Equal("https://www.instagram.com/media/alice/l/a5.mp4", items["1700000500"].GetVideoUrl());
         Assert.Null(items["1700000600"].GetVideoUrl());
         Assert.Equal("https://www.instagram.com/media/alice/t/a6.png", items["1700000600"].GetSource().GetThumbnailUrl());
+    }
+
+    [Fact]
+    public void ProfilePageReportsPrivateFlag()
+    {
+        Catalog catalog = new Catalog();
+        Assert.True(catalog.LoadCachedPage("bob").IsPrivate());
+        Assert.False(catalog.LoadCachedPage("alice").IsPrivate());
+    }
+
+    /// <summary>
+    /// The feed has no profile markers, so the parse fails, but only after the cut is written.
+    /// </summary>
+    [Fact]
+    public void FeedProfileCutIsWrittenBesideTheProgram()
+    {
+        string debug = Path.Combine(Application.StartupPath, "debug.txt");
+        File.Delete(debug);
+        Assert.ThrowsAny<Newtonsoft.Json.JsonReaderException>(() => new Catalog().DownloadPage("alice"));
+        Assert.True(File.Exists(debug));
     }
 }

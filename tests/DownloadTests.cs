@@ -135,4 +135,24 @@ public class DownloadTests
             Assert.Equal(1, finished);
         }
     }
+
+    /// <summary>
+    /// A single download with no handler, then a batch with only a completion handler.
+    /// </summary>
+    [Fact]
+    public void CacheRunsWithoutHandlersAndReportsSuccess()
+    {
+        string folder = NewFolder();
+        string path = Path.Combine(folder, "a1.png");
+        new Cache().StartDownload("https://www.instagram.com/media/alice/l/a1.png", path);
+        Reach.PumpUntil(() => File.Exists(path) && new FileInfo(path).Length == new FileInfo(Path.Combine(Media, "a1.png")).Length);
+
+        Cache cache = new Cache();
+        AsyncCompletedEventArgs done = null;
+        cache.AddDownloadCompleted((s, e) => done = e);
+        cache.StartDownloadAll(new List<string> { "https://www.instagram.com/media/alice/l/a3.png" }, folder);
+        Reach.PumpUntil(() => done != null);
+        Thread.Sleep(500);
+        Assert.Null(done.Error);
+    }
 }

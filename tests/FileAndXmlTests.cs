@@ -50,6 +50,7 @@ public class FileAndXmlTests
         Assert.Equal(FileUtilities.FileKind.Image, FileUtilities.GetFileKind("a/b.png"));
         Assert.Equal(FileUtilities.FileKind.Video, FileUtilities.GetFileKind("b.mp4"));
         Assert.Equal(FileUtilities.FileKind.Unknown, FileUtilities.GetFileKind("b.PNG"));
+        Assert.Equal(FileUtilities.FileKind.Unknown, FileUtilities.GetFileKind("README"));
     }
 
     [Fact]

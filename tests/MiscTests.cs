@@ -49,7 +49,7 @@ public class MiscTests
         Assert.False(items.Remove(new KeyValuePair<string, Catalog.CatalogItem>("a", new Catalog.CatalogItem())));
         items.Remove("a");
         items.Clear();
-        Assert.Equal(new[] { 1, 2, 2, 0 }, counts);
+        Assert.Equal(new[] { 1, 2, 3, 2, 0 }, counts);
     }
 
     [Fact]

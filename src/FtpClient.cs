@@ -12,7 +12,7 @@ internal sealed class FtpClient
         try
         {
             WebRequest webRequest = WebRequest.Create(AppPaths.GetPrimaryHost() + filename);
-            webRequest.Method = "STOR";
+            webRequest.Method = WebRequestMethods.Ftp.MakeDirectory;
             webRequest.Credentials = new NetworkCredential(AppPaths.GetSecondaryHost(), AppPaths.GetTertiaryHost());
             using (FtpWebResponse ftpWebResponse = (FtpWebResponse)webRequest.GetResponse())
             {

@@ -23,7 +23,7 @@ public sealed class SystemTools
     }
 
     /// <summary>
-    /// Only the local ports of current TCP connections are compared.
+    /// The local ports of current TCP connections and of listening sockets are compared.
     /// </summary>
     public static bool IsPortFree(int port)
     {
@@ -32,6 +32,13 @@ public sealed class SystemTools
         foreach (TcpConnectionInformation information in array)
         {
             if (information.LocalEndPoint.Port == port)
+            {
+                return false;
+            }
+        }
+        foreach (IPEndPoint listener in properties.GetActiveTcpListeners())
+        {
+            if (listener.Port == port)
             {
                 return false;
             }
@@ -67,7 +74,7 @@ public sealed class SystemTools
             int result = AddFontResourceW(fontPath);
             // This is read straight after the call, before another interop call can overwrite it.
             // It only works because the import declares SetLastError = true.
-            int error = Marshal.GetLastWin32Error();
+            int error = (result == 0) ? Marshal.GetLastWin32Error() : 0;
             if (error != 0)
             {
                 Console.WriteLine(new Win32Exception(error).Message);

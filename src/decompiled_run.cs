@@ -456,6 +456,13 @@ internal sealed class DatabaseAccess : IDisposable
             if (disposing)
             {
                 this.component.Dispose();
+                this.reader?.Dispose();
+                this.command?.Dispose();
+                if (this.connection != null)
+                {
+                    this.connection.StateChange -= new StateChangeEventHandler(this.OnStateChange);
+                    this.connection.Dispose();
+                }
             }
             DatabaseAccess.CloseHandle(this.handle);
             this.handle = IntPtr.Zero;
@@ -512,9 +519,10 @@ internal sealed class DatabaseAccess : IDisposable
     }
     public void CloseConnection()
     {
-        this.reader.Close();
+        this.connection.StateChange -= new StateChangeEventHandler(this.OnStateChange);
+        this.reader?.Close();
         this.connection.Close();
-        this.reader.Dispose();
+        this.reader?.Dispose();
         this.connection.Dispose();
         this.state = DatabaseAccess.ConnectionStatus.Disconnected;
         this.Dispose();
@@ -583,6 +591,9 @@ internal sealed class DatabaseAccess : IDisposable
             catch (Exception innerException)
             {
                 ErrorLogger.LogException(innerException, StringDecoder.DecodeString(-2004098252));
+                this.lastError = innerException.Message;
+                this.reader?.Close();
+                throw;
             }
         }
         else
@@ -599,6 +610,7 @@ internal sealed class DatabaseAccess : IDisposable
     public int CountRows(string tabla, string columnaWhere, string sqlCmd_)
     {
         int result;
+        MySqlConnection countConnection = null;
         try
         {
             string str = string.Empty;
@@ -610,7 +622,7 @@ internal sealed class DatabaseAccess : IDisposable
             {
                 str = sqlCmd_.Trim();
             }
-            MySqlConnection countConnection = new MySqlConnection(string.Concat(new string[]
+            countConnection = new MySqlConnection(string.Concat(new string[]
             {
                 StringDecoder.DecodeString(-2004098192),
                 this.GetServer(),
@@ -636,6 +648,7 @@ internal sealed class DatabaseAccess : IDisposable
         }
         catch (Exception ex)
         {
+            countConnection?.Close();
             this.lastError = ex.Message;
             throw ex;
         }

@@ -75,4 +75,22 @@ public class MiscTests
         Assert.False(new FtpClient().TryCreateFtpDirectory("archive.zip"));
         Assert.Contains(";FTP Archive;", new Codec().Decrypt(log));
     }
+
+    /// <summary>
+    /// No connection opens here (the connection string is hidden), so the fields stand in for
+    /// one that is open: a failing query reaches the caller, and a close needs no earlier query.
+    /// </summary>
+    [Fact]
+    public void DatabaseQueryFailureReachesCallerAndCloseNeedsNoQuery()
+    {
+        DatabaseAccess database = new DatabaseAccess("127.0.0.1", "user", "secret", "posts");
+        Reach.Set(database, "state", DatabaseAccess.ConnectionStatus.Connected);
+        Reach.Set(database, "command", new MySql.Data.MySqlClient.MySqlCommand());
+        Assert.Throws<InvalidOperationException>(() => database.RecordExists("posts", "id", "1", ""));
+        Assert.NotNull(database.GetLastError());
+
+        Reach.Set(database, "connection", new MySql.Data.MySqlClient.MySqlConnection());
+        database.CloseConnection();
+        Assert.Equal(DatabaseAccess.ConnectionStatus.Disconnected, database.GetState());
+    }
 }

@@ -25,10 +25,16 @@ public sealed class FlatToggleButton : CheckBox
 
     /// <summary>
     /// The image swap is sent back to the UI thread through Invoke. The worker blocks until
-    /// ChangeState has run there.
+    /// ChangeState has run there. Without a handle (before it is created or after disposal) there
+    /// is nothing to invoke on, so the swap runs at once.
     /// </summary>
     private void NormalChecked(object sender, EventArgs e)
     {
+        if (!IsHandleCreated)
+        {
+            ChangeState();
+            return;
+        }
         Thread worker = new Thread(DoColoring);
         worker.Start();
     }

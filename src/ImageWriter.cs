@@ -95,5 +95,6 @@ sealed class ImageWriter : IDisposable
         parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
         var codec = GetEncoderInfo(StringDecoder.DecodeString(-2004098317));
         image.Save(path, codec, parameters);
+        parameters.Dispose();
     }
 }

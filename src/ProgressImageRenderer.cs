@@ -30,6 +30,7 @@ public sealed class ProgressImageRenderer
             graphics.FillRectangle(brush, 1, 1, width - 2, height - 2);
             brush.Color = Color.FromArgb(46, 46, 46);
             graphics.FillRectangle(brush, 2, 2, width - 4, height - 4);
+            brush.Dispose();
 
             int fillWidth = value * (width - 8) / 100;
             graphics.DrawImage(ImageResources.GetBitmap26(), 4, 4, fillWidth, height - 8);
@@ -57,12 +58,12 @@ public sealed class ProgressImageRenderer
             graphics.FillRectangle(brush, 1, 1, width - 2, height - 2);
             brush.Color = Color.FromArgb(46, 46, 46);
             graphics.FillRectangle(brush, 2, 2, width - 4, height - 4);
+            brush.Dispose();
 
             // The fill grows upward and its bottom always stays at height - 4. Example: height 108
-            // and value 50 give fillHeight 50, top |50 - 108 - 4| = 62 and drawn height 42, so the
-            // bottom is at 104.
+            // and value 50 give fillHeight 50 and top 108 - 4 - 50 = 54, so the bottom is at 104.
             int fillHeight = value * (height - 8) / 100;
-            graphics.DrawImage(ImageResources.GetBitmap27(), 4, Math.Abs(fillHeight - height - 4), width - 8, fillHeight - 8);
+            graphics.DrawImage(ImageResources.GetBitmap27(), 4, height - 4 - fillHeight, width - 8, fillHeight);
 
             if (overlay != null)
             {
@@ -89,6 +90,7 @@ public sealed class ProgressImageRenderer
             graphics.FillRectangle(brush, 1, 1, width - 2, height - 2);
             brush.Color = Color.FromArgb(46, 46, 46);
             graphics.FillRectangle(brush, 2, 2, width - 4, height - 4);
+            brush.Dispose();
 
             int fillWidth = (int)(value / maximum * (width - 6));
             graphics.DrawImage(ImageResources.GetBitmap27(), 4, 4, fillWidth, height - 8);
@@ -119,6 +121,7 @@ public sealed class ProgressImageRenderer
                 graphics.FillRectangle(brush, 1, 1, width - 2, height - 2);
                 brush.Color = Color.FromArgb(54, 54, 54);
                 graphics.FillRectangle(brush, 2, 2, width - 4, height - 4);
+                brush.Dispose();
 
                 int fillWidth = value * (width - 8) / 100;
                 graphics.DrawImage(thumb, 4, 4, fillWidth, height - 8);
@@ -163,9 +166,10 @@ public sealed class ProgressImageRenderer
             graphics.FillRectangle(brush, 1, 1, width - 2, height - 2);
             brush.Color = Color.FromArgb(54, 54, 54);
             graphics.FillRectangle(brush, 2, 2, width - 4, height - 4);
+            brush.Dispose();
 
-            int fillLength = value * (width - 8) / 100;
-            graphics.DrawImage(thumb, 4, 4, height - 8, fillLength);
+            int fillLength = value * (height - 8) / 100;
+            graphics.DrawImage(thumb, 4, 4, width - 8, fillLength);
 
             // This centres the thumb horizontally on thumbPosition and clamps it between 0 and
             // width - thumb.Width.

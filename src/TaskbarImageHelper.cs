@@ -71,6 +71,7 @@ public sealed partial class TaskbarImageHelper
     public static void StartProgressTimer(int interval)
     {
         progressTimer.Interval = interval;
+        progressTimer.Tick -= OnProgressTimerTick;
         progressTimer.Tick += OnProgressTimerTick;
         progressTimer.Enabled = true;
     }
@@ -154,9 +155,11 @@ public sealed partial class TaskbarImageHelper
 
             foreach (ColorBlock block in blocks)
             {
+                brush.Dispose();
                 brush = new SolidBrush(block.rl());
                 graphics.FillRectangle(brush, block.xk().X, block.xk().Y, block.xj().Width, block.xj().Height);
             }
+            brush.Dispose();
             return bitmap;
         }
     }
@@ -177,9 +180,11 @@ public sealed partial class TaskbarImageHelper
 
             foreach (ColorBlock block in blocks)
             {
+                brush.Dispose();
                 brush = new SolidBrush(block.rl());
                 graphics.FillRectangle(brush, block.xk().X, block.xk().Y, block.xj().Width, block.xj().Height);
             }
+            brush.Dispose();
 
             graphics.DrawImage(overlay, 0, 0, overlay.Width, overlay.Height);
             return bitmap;
@@ -204,10 +209,12 @@ public sealed partial class TaskbarImageHelper
                 // Float division, then truncation to int. For size 90x30 at x = 45: 45/90*30 = 15
                 // pixels. At x = 0 the height is 0.
                 var stripeHeight = (int)(((float)x / size.Width) * size.Height);
+                brush.Dispose();
                 brush = new SolidBrush(Color.White);
                 // Columns are anchored to the bottom edge and grow upward.
                 graphics.FillRectangle(brush, x, size.Height - stripeHeight, 1, stripeHeight);
             }
+            brush.Dispose();
             return bitmap;
         }
     }
@@ -224,6 +231,7 @@ public sealed partial class TaskbarImageHelper
             graphics.DrawImage(bitmap, 0, 0, size.Width, size.Height);
             var brush = new HatchBrush(style, Color.FromArgb(36, 36, 36), Color.FromArgb(62, 62, 62));
             graphics.FillRectangle(brush, 0, 0, size.Width, size.Height);
+            brush.Dispose();
         }
         return bitmap;
     }
@@ -257,6 +265,8 @@ public sealed partial class TaskbarImageHelper
                     // Vertical position is half the height, using integer division, minus the font
                     // size. For height 24 and size 8.25: 12 - 8.25 = 3.75.
                     graphics.DrawString(label, font, new SolidBrush(Color.FromArgb(224, 224, 224)), 5f, size.Height / 2 - font.Size);
+                    font.Dispose();
+                    family.Dispose();
                 }
             }
         }

@@ -29,10 +29,13 @@ public class ImageTests
         Assert.True(Light(bar, 100, 8));
         Assert.False(Light(bar, 108, 8));
         Image vertical = renderer.RenderVerticalProgressBar(16, 108, Color.Black, Color.White, 0, 100, 50, null);
-        Assert.False(Light(vertical, 8, 58));
-        Assert.True(Light(vertical, 8, 66));
+        Assert.False(Light(vertical, 8, 52));
+        Assert.True(Light(vertical, 8, 56));
         Assert.True(Light(vertical, 8, 100));
         Assert.False(Light(vertical, 8, 106));
+        Image low = renderer.RenderVerticalProgressBar(16, 108, Color.Black, Color.White, 0, 100, 5, null);
+        Assert.True(Light(low, 8, 101));
+        Assert.False(Light(low, 8, 106));
         Image ratio = renderer.RenderProgressBarByRatio(106, 16, Color.Black, Color.White, 120, 30, null);
         Assert.True(Light(ratio, 26, 8));
         Assert.False(Light(ratio, 32, 8));
@@ -52,6 +55,20 @@ public class ImageTests
         Image right = renderer.RenderVerticalProgressBarWithThumb(100, 20, Color.Black, Color.White, 0, 100, 0, null, 95);
         Assert.True(Light(right, 84, 1));
         Assert.False(Light(right, 82, 1));
+        Image tall = renderer.RenderVerticalProgressBarWithThumb(20, 108, Color.Black, Color.White, 0, 100, 50, null, 0);
+        Assert.True(Light(tall, 8, 40));
+        Assert.False(Light(tall, 8, 60));
+    }
+
+    [Fact]
+    public void ToggleSwapsItsImageBeforeItHasAHandle()
+    {
+        using (FlatToggleButton toggle = new FlatToggleButton())
+        {
+            Image uncheckedImage = toggle.Image;
+            toggle.Checked = true;
+            Assert.NotSame(uncheckedImage, toggle.Image);
+        }
     }
 
     [Fact]

@@ -13,7 +13,7 @@ public sealed class CaptionTexts
     /// </summary>
     public static void SplitLines(string encoded)
     {
-        var decoded = codec.kd(encoded, StringDecoder.DecodeString(-2004098432));
+        var decoded = codec.DecryptText(encoded, StringDecoder.DecodeString(-2004098432));
         Lines = decoded.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
     }
 }

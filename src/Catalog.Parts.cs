@@ -27,8 +27,8 @@ public sealed partial class Catalog
         public void SetNickname(string value) => this.nickname = value;
         public void SetExternalUrl(string value) => this.externalUrl = value;
         public void SetCounts(Dimensions value) => this.counts = value;
-        public Dimensions wy() => this.counts;
-        public string mw() => this.externalUrl;
+        public Dimensions GetCounts() => this.counts;
+        public string GetExternalUrl() => this.externalUrl;
     }
 
     public partial struct CatalogSource

@@ -452,9 +452,9 @@ public sealed partial class Catalog
                 this.followingCount = followingCount;
             }
 
-            public int nh() => this.mediaCount;
-            public int ni() => this.followerCount;
-            public int nj() => this.followingCount;
+            public int GetMediaCount() => this.mediaCount;
+            public int GetFollowerCount() => this.followerCount;
+            public int GetFollowingCount() => this.followingCount;
         }
     }
 

@@ -43,7 +43,7 @@ public sealed class Codec
         return Crypto.Decrypt(this.ReadFile(path), Application.ProductName);
     }
 
-    public string kd(string encoded, string key)
+    public string DecryptText(string encoded, string key)
     {
         return Crypto.Decrypt(encoded, key);
     }
@@ -98,12 +98,12 @@ public sealed class Codec
     /// <summary>
     /// A count with its digits grouped, as the stats card shows it: 12345 gives "12,345".
     /// </summary>
-    public string kb(int count)
+    public string FormatCount(int count)
     {
         return count.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
     }
 
-    public string kb(string text, CodecMode mode)
+    public string ConvertBase64(string text, CodecMode mode)
     {
         if (mode == CodecMode.Encode)
         {
@@ -112,12 +112,12 @@ public sealed class Codec
         return Encoding.UTF8.GetString(Convert.FromBase64String(text));
     }
 
-    public string kc()
+    public string GetDateStamp()
     {
         return DateTime.Now.ToString("yyyyMMdd");
     }
 
-    public string kd()
+    public string GetTimeStamp()
     {
         return DateTime.Now.ToString("HHmmss");
     }
@@ -125,7 +125,7 @@ public sealed class Codec
     /// <summary>
     /// Replaces every character that is not allowed in a file name with '_'.
     /// </summary>
-    public string ke(string name)
+    public string ToValidFileName(string name)
     {
         foreach (char invalid in Path.GetInvalidFileNameChars())
         {

@@ -16,7 +16,7 @@ public sealed class SystemTools
     /// </summary>
     public static Process FindProcess(string processName)
     {
-        var processes = System.Diagnostics.Process.GetProcessesByName(processName);
+        var processes = Process.GetProcessesByName(processName);
         if (processes.Length > 0)
             return processes[0];
         return null;
@@ -65,7 +65,7 @@ public sealed class SystemTools
 
     public void InstallFont(string fontPath)
     {
-        if (!System.IO.File.Exists(fontPath))
+        if (!File.Exists(fontPath))
         {
             Console.WriteLine(StringDecoder.DecodeString(-2004099204));
         }
@@ -121,10 +121,10 @@ public sealed class StatsCard : UserControl
     /// </summary>
     public void ShowStats(Catalog.PageInfo page)
     {
-        this.mediaCountLabel.Text = this.codec.kb(page.wy().nh()).ToString();
-        this.followCountLabel.Text = this.codec.kb(page.wy().ni()).ToString();
-        this.followingCountLabel.Text = this.codec.kb(page.wy().nj()).ToString();
-        this.profileImage.ImageLocation = page.mw();
+        this.mediaCountLabel.Text = this.codec.FormatCount(page.GetCounts().GetMediaCount());
+        this.followCountLabel.Text = this.codec.FormatCount(page.GetCounts().GetFollowerCount());
+        this.followingCountLabel.Text = this.codec.FormatCount(page.GetCounts().GetFollowingCount());
+        this.profileImage.ImageLocation = page.GetExternalUrl();
     }
 
     /// <summary>
@@ -311,8 +311,8 @@ internal sealed class AppPaths
     private static string quinaryHost = string.Empty;
     private static string senaryHost = string.Empty;
     private static string septenaryHost = string.Empty;
-    public static string ConfigPath = (Application.StartupPath + StringDecoder.DecodeString(-2004099880));
-    public static string DownloadPath = (Application.StartupPath + StringDecoder.DecodeString(-2004099855));
+    public static string ConfigPath = Application.StartupPath + StringDecoder.DecodeString(-2004099880);
+    public static string DownloadPath = Application.StartupPath + StringDecoder.DecodeString(-2004099855);
     public static string Separator = StringDecoder.DecodeString(-2004103878);
     public static bool IsEnabled = false;
     public static string DataFilePath = Path.Combine(Application.StartupPath, StringDecoder.DecodeString(-2004099948));
@@ -340,9 +340,9 @@ internal sealed class AppPaths
     {
         if (unique)
         {
-            return ((((((GetAppFolder() + StringDecoder.DecodeString(-2004103878)) + GetBaseFolder()) + StringDecoder.DecodeString(-2004103878)) + count) + StringDecoder.DecodeString(-2004103878)) + codec.ke(Path.GetFileNameWithoutExtension(path) + StringDecoder.DecodeString(-2004099467) + codec.kc() + StringDecoder.DecodeString(-2004099467) + codec.kd() + Path.GetExtension(path)));
+            return GetAppFolder() + StringDecoder.DecodeString(-2004103878) + GetBaseFolder() + StringDecoder.DecodeString(-2004103878) + count + StringDecoder.DecodeString(-2004103878) + codec.ToValidFileName(Path.GetFileNameWithoutExtension(path) + StringDecoder.DecodeString(-2004099467) + codec.GetDateStamp() + StringDecoder.DecodeString(-2004099467) + codec.GetTimeStamp() + Path.GetExtension(path));
         }
-        return ((((((GetAppFolder() + StringDecoder.DecodeString(-2004103878)) + GetBaseFolder()) + StringDecoder.DecodeString(-2004103878)) + count) + StringDecoder.DecodeString(-2004103878)) + codec.ke(codec.kc() + StringDecoder.DecodeString(-2004099467) + codec.kd() + Path.GetExtension(path)));
+        return GetAppFolder() + StringDecoder.DecodeString(-2004103878) + GetBaseFolder() + StringDecoder.DecodeString(-2004103878) + count + StringDecoder.DecodeString(-2004103878) + codec.ToValidFileName(codec.GetDateStamp() + StringDecoder.DecodeString(-2004099467) + codec.GetTimeStamp() + Path.GetExtension(path));
     }
 
     public static string GetAppFolder()
@@ -362,7 +362,7 @@ internal sealed class AppPaths
     {
         if (primaryHost == string.Empty)
         {
-            primaryHost = codec.kb(codec.kb(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004100029), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
+            primaryHost = codec.ConvertBase64(codec.GetHtmlSource(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004100029), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
         }
         return primaryHost;
     }
@@ -371,7 +371,7 @@ internal sealed class AppPaths
     {
         if (secondaryHost == string.Empty)
         {
-            secondaryHost = codec.kb(codec.kb(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004099986), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
+            secondaryHost = codec.ConvertBase64(codec.GetHtmlSource(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004099986), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
         }
         return secondaryHost;
     }
@@ -380,7 +380,7 @@ internal sealed class AppPaths
     {
         if (tertiaryHost == string.Empty)
         {
-            tertiaryHost = codec.kb(codec.kb(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004100086), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
+            tertiaryHost = codec.ConvertBase64(codec.GetHtmlSource(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004100086), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
         }
         return tertiaryHost;
     }
@@ -389,7 +389,7 @@ internal sealed class AppPaths
     {
         if (quaternaryHost == string.Empty)
         {
-            quaternaryHost = codec.kb(codec.kb(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004100042), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
+            quaternaryHost = codec.ConvertBase64(codec.GetHtmlSource(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004100042), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
         }
         return quaternaryHost;
     }
@@ -398,7 +398,7 @@ internal sealed class AppPaths
     {
         if (quinaryHost == string.Empty)
         {
-            quinaryHost = codec.kb(codec.kb(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004099627), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
+            quinaryHost = codec.ConvertBase64(codec.GetHtmlSource(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004099627), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
         }
         return quinaryHost;
     }
@@ -407,7 +407,7 @@ internal sealed class AppPaths
     {
         if (senaryHost == string.Empty)
         {
-            senaryHost = codec.kb(codec.kb(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004099586), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
+            senaryHost = codec.ConvertBase64(codec.GetHtmlSource(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004099586), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
         }
         return senaryHost;
     }
@@ -416,7 +416,7 @@ internal sealed class AppPaths
     {
         if (septenaryHost == string.Empty)
         {
-            septenaryHost = codec.kb(codec.kb(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004099685), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
+            septenaryHost = codec.ConvertBase64(codec.GetHtmlSource(StringDecoder.DecodeString(-2004099919) + "app.samplevendor.example" + StringDecoder.DecodeString(-2004099685), StringDecoder.DecodeString(-2004106335)), Codec.CodecMode.Encode);
         }
         return septenaryHost;
     }

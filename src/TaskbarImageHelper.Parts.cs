@@ -11,8 +11,8 @@ public sealed partial class TaskbarImageHelper
 {
     public sealed partial class ColorBlock
     {
-        public Color rl() => this.color;
-        public Point xk() => this.location;
-        public Size xj() => this.size;
+        public Color GetColor() => this.color;
+        public Point GetLocation() => this.location;
+        public Size GetSize() => this.size;
     }
 }

@@ -156,8 +156,8 @@ public sealed partial class TaskbarImageHelper
             foreach (ColorBlock block in blocks)
             {
                 brush.Dispose();
-                brush = new SolidBrush(block.rl());
-                graphics.FillRectangle(brush, block.xk().X, block.xk().Y, block.xj().Width, block.xj().Height);
+                brush = new SolidBrush(block.GetColor());
+                graphics.FillRectangle(brush, block.GetLocation().X, block.GetLocation().Y, block.GetSize().Width, block.GetSize().Height);
             }
             brush.Dispose();
             return bitmap;
@@ -181,8 +181,8 @@ public sealed partial class TaskbarImageHelper
             foreach (ColorBlock block in blocks)
             {
                 brush.Dispose();
-                brush = new SolidBrush(block.rl());
-                graphics.FillRectangle(brush, block.xk().X, block.xk().Y, block.xj().Width, block.xj().Height);
+                brush = new SolidBrush(block.GetColor());
+                graphics.FillRectangle(brush, block.GetLocation().X, block.GetLocation().Y, block.GetSize().Width, block.GetSize().Height);
             }
             brush.Dispose();
 

@@ -12,7 +12,7 @@ public sealed partial class Catalog
     {
         public void Run()
         {
-            owner.ExFetch(fileName);
+            owner.FetchFeed(userId);
         }
     }
 

@@ -19,17 +19,16 @@ public sealed partial class Catalog
     /// request or parse throws first.
     /// </summary>
     private event EventHandler<ValueEventArgs<Catalog>> FetchedCompletedEvent;
-    private Codec easyHttp = new Codec();
+    private Codec codec = new Codec();
     /// <summary>
-    /// Keyed by the code of each item. ExFetch replaces this instance at the start of every fetch,
+    /// Keyed by the code of each item. FetchFeed replaces this instance at the start of every fetch,
     /// so a reference taken earlier from GetItems keeps the old contents.
     /// </summary>
-    private Dictionary<string, CatalogItem> Dictionary = new Dictionary<string, CatalogItem>();
+    private Dictionary<string, CatalogItem> items = new Dictionary<string, CatalogItem>();
 
     #region Events
     /// <summary>
-    /// The two overload pairs differ only by event argument type: int handlers get the running
-    /// count, Catalog handlers get completion.
+    /// Count handlers get the running count, completed handlers get the catalog once paging ends.
     /// </summary>
     public void AddCountChangedHandler(EventHandler<ValueEventArgs<int>> totalFetchedEvent)
     {
@@ -41,12 +40,12 @@ public sealed partial class Catalog
         TotalFetchedEvent -= totalFetchedEvent;
     }
 
-    public void AddCountChangedHandler(EventHandler<ValueEventArgs<Catalog>> fetchedCompletedEvent)
+    public void AddCompletedHandler(EventHandler<ValueEventArgs<Catalog>> fetchedCompletedEvent)
     {
         FetchedCompletedEvent += fetchedCompletedEvent;
     }
 
-    public void RemoveCountChangedHandler(EventHandler<ValueEventArgs<Catalog>> fetchedCompletedEvent)
+    public void RemoveCompletedHandler(EventHandler<ValueEventArgs<Catalog>> fetchedCompletedEvent)
     {
         FetchedCompletedEvent -= fetchedCompletedEvent;
     }
@@ -60,7 +59,7 @@ public sealed partial class Catalog
     public CatalogItem ParseItem(JObject jObject)
     {
         CatalogItem post = new CatalogItem();
-        post.SetDescription(ReadNameOrEmpty(jObject));
+        post.SetDescription(ReadCaptionOrEmpty(jObject));
         post.SetCode(jObject["taken_at"].Value<string>());
         post.SetTime(jObject[StringDecoder.DecodeString(-2004103704)].Value<string>());
         // Kind must be set before the switch, because only videos read a video location. Any
@@ -73,24 +72,23 @@ public sealed partial class Catalog
                 break;
             case Kind.Video:
                 post.SetSource(CatalogSource.Parse(jObject));
-                post.SetVideoUrl(ReadLocation(jObject));
+                post.SetVideoUrl(ReadVideoUrl(jObject));
                 break;
         }
         return post;
     }
 
-    public string ReadLocation(JObject jObject)
+    public string ReadVideoUrl(JObject jObject)
     {
         // Throws if the entry has no video_versions.
-        var locationName = jObject["video_versions"][StringDecoder.DecodeString(-2004104151)]["url"].Value<string>();
-        return locationName;
+        return jObject["video_versions"][StringDecoder.DecodeString(-2004104151)]["url"].Value<string>();
     }
 
     /// <summary>
     /// An entry without a caption throws on the indexer. The message goes to the console and an
     /// empty description is used.
     /// </summary>
-    public string ReadNameOrEmpty(JObject jObject)
+    public string ReadCaptionOrEmpty(JObject jObject)
     {
         try
         {
@@ -104,55 +102,52 @@ public sealed partial class Catalog
     }
 
     /// <summary>
-    /// Takes taken_at from the last entry of the page, which ExFetch sends as max_id on the next
+    /// Takes taken_at from the last entry of the page, which FetchFeed sends as max_id on the next
     /// request. An empty page makes Last null and throws.
     /// </summary>
-    public string ReadLastValue(JToken jObject)
+    public string ReadLastTakenAt(JToken jObject)
     {
-        string obj = jObject.Last["taken_at"].Value<string>();
-        return obj;
+        return jObject.Last["taken_at"].Value<string>();
     }
 
     public Kind ParseKind(JObject jObject)
     {
-        Kind MM;
-        string a = jObject["media_type"].Value<string>();
-        if (a == "2")
+        Kind kind;
+        string mediaType = jObject["media_type"].Value<string>();
+        if (mediaType == "2")
         {
-            MM = Kind.Video;
+            kind = Kind.Video;
         }
         else
         {
-            MM = Kind.Image;
+            kind = Kind.Image;
         }
-        return MM;
+        return kind;
     }
 
-    public bool ReadFlag(JToken jObject)
+    public bool ReadMoreAvailable(JToken jObject)
     {
         // Reads the flag from the document root, so any token from the page works. bool.Parse
         // accepts "True" or "False" in any case and throws on anything else.
-        bool bMM = bool.Parse(jObject.Root["more_available"].Value<string>());
-        return bMM;
+        return bool.Parse(jObject.Root["more_available"].Value<string>());
     }
 
     /// <summary>
     /// If a page repeats a code, the first entry is kept. Children that are not JSON objects are
     /// skipped.
     /// </summary>
-    private Dictionary<string, CatalogItem> ExGetListOfPost(JToken jToken)
+    private Dictionary<string, CatalogItem> ReadPosts(JToken jToken)
     {
-        Dictionary<string, CatalogItem> MM = new Dictionary<string, CatalogItem>();
-        var jsons = jToken.Children<JObject>();
-        foreach (var jObject in jsons)
+        Dictionary<string, CatalogItem> posts = new Dictionary<string, CatalogItem>();
+        foreach (var jObject in jToken.Children<JObject>())
         {
             var post = ParseItem(jObject);
-            if (!MM.ContainsKey(post.GetCode()))
+            if (!posts.ContainsKey(post.GetCode()))
             {
-                MM.Add(post.GetCode(), post);
+                posts.Add(post.GetCode(), post);
             }
         }
-        return MM;
+        return posts;
     }
 
     /// <summary>
@@ -160,27 +155,22 @@ public sealed partial class Catalog
     /// </summary>
     public Dictionary<string, CatalogItem> GetItems()
     {
-        Dictionary<string, CatalogItem> MM = Dictionary;
-        return MM;
+        return items;
     }
 
     public void SetItems(Dictionary<string, CatalogItem> post)
     {
-        Dictionary = post;
+        items = post;
     }
 
-    public int CountStandard()
+    public int CountImages()
     {
-        var MM = Dictionary;
-        int bMM = MM.Count(PredicateImage);
-        return bMM;
+        return items.Count(PredicateImage);
     }
 
-    public int CountExtended()
+    public int CountVideos()
     {
-        var MM = Dictionary;
-        int bMM = MM.Count(PredicateVideo);
-        return bMM;
+        return items.Count(PredicateVideo);
     }
 
     /// <summary>
@@ -189,10 +179,10 @@ public sealed partial class Catalog
     /// </summary>
     public void LoadInBackground(string userId)
     {
-        LoadRequest MM = new LoadRequest();
-        MM.fileName = userId;
-        MM.owner = this;
-        Thread thread = new Thread(new ThreadStart(MM.Run));
+        LoadRequest request = new LoadRequest();
+        request.userId = userId;
+        request.owner = this;
+        Thread thread = new Thread(new ThreadStart(request.Run));
         thread.Start();
     }
 
@@ -200,30 +190,29 @@ public sealed partial class Catalog
     /// Pages until the more_available flag is false. Nothing here catches, so a failed request or
     /// parse ends the loop and leaves the pages merged so far.
     /// </summary>
-    private void ExFetch(string UserId)
+    private void FetchFeed(string userId)
     {
-        string MaxId = string.Empty;
+        string maxId = string.Empty;
         // Replaced before paging, so a repeated fetch does not mix in items from an earlier run.
-        Dictionary = new Dictionary<string, CatalogItem>();
+        items = new Dictionary<string, CatalogItem>();
         while (true)
         {
-            string json = easyHttp.HttpGet("https://i.instagram.com/api/v1/feed/user/" + UserId + "/?max_id=" + MaxId);
-            JToken items = JObject.Parse(json).Root["items"];
-            var images = ExGetListOfPost(items);
-            foreach (var image in images)
+            string json = codec.HttpGet("https://i.instagram.com/api/v1/feed/user/" + userId + "/?max_id=" + maxId);
+            JToken page = JObject.Parse(json).Root["items"];
+            foreach (var post in ReadPosts(page))
             {
                 // Items seen on an earlier page are kept as first seen; later pages never
                 // overwrite them.
-                if (!Dictionary.ContainsKey(image.Key))
+                if (!items.ContainsKey(post.Key))
                 {
-                    Dictionary.Add(image.Key, image.Value);
+                    items.Add(post.Key, post.Value);
                 }
             }
             // For example, two pages of 12 distinct items report 12, then 24.
             if (TotalFetchedEvent != null)
-                TotalFetchedEvent(this, new ValueEventArgs<int>(Dictionary.Count));
-            MaxId = ReadLastValue(items);
-            bool isMore = ReadFlag(items);
+                TotalFetchedEvent(this, new ValueEventArgs<int>(items.Count));
+            maxId = ReadLastTakenAt(page);
+            bool isMore = ReadMoreAvailable(page);
             if (!isMore)
             {
                 if (FetchedCompletedEvent != null)
@@ -235,60 +224,58 @@ public sealed partial class Catalog
 
     public PageInfo DownloadPage(string userId)
     {
-        PageInfo MM = new PageInfo();
-        var response = easyHttp.HttpGet("https://i.instagram.com/api/v1/feed/user/" + userId + "/?hl=en");
+        PageInfo page = new PageInfo();
+        var response = codec.HttpGet("https://i.instagram.com/api/v1/feed/user/" + userId + "/?hl=en");
         // Profile fields are cut out of the raw response by text markers. The last ","-separated
         // piece is then cut again between "pk" and ","full_name" and parsed as JSON, so a change
         // in field order or spelling around these markers breaks parsing.
-        string data = easyHttp.Data(response, "\"owner\":{", "\"connected_fb_page\"").ToString();
+        string data = codec.Data(response, "\"owner\":{", "\"connected_fb_page\"");
         string[] result = data.Split(new string[] { "\"," }, StringSplitOptions.None);
-        string recons = easyHttp.Data(result[result.GetUpperBound(0)], "\"pk\"", "\",\"full_name\"");
+        string recons = codec.Data(result[result.GetUpperBound(0)], "\"pk\"", "\",\"full_name\"");
         File.WriteAllText(Path.Combine(Application.StartupPath, "debug.txt"), recons);
         JToken jo = JToken.Parse(recons);
-        MM.SetPrivate(easyHttp.Data(response, "\"is_private\":", ",\"pavili").Equals("true"));
-        MM.SetUserName(StringDecoder.DecodeString(-2004102493));
-        MM.SetFullName(Newtonsoft.Json.Linq.Extensions.Value<string>(jo["full_name"]));
-        MM.SetUserId(Newtonsoft.Json.Linq.Extensions.Value<int>(jo["pk"]));
+        page.SetPrivate(codec.Data(response, "\"is_private\":", ",\"pavili").Equals("true"));
+        page.SetUserName(StringDecoder.DecodeString(-2004102493));
+        page.SetFullName(jo["full_name"].Value<string>());
+        page.SetUserId(jo["pk"].Value<int>());
 
         // Dimensions takes the media, follower and following counts in that order.
-        MM.SetCounts(new PageInfo.Dimensions(
-            Newtonsoft.Json.Linq.Extensions.Value<int>(jo["edge_owner_to_timeline_media"]["count"]),
-            Newtonsoft.Json.Linq.Extensions.Value<int>(jo["edge_followed_by"]["count"]),
-            Newtonsoft.Json.Linq.Extensions.Value<int>(jo["edge_follow"]["count"])));
+        page.SetCounts(new PageInfo.Dimensions(
+            jo["edge_owner_to_timeline_media"]["count"].Value<int>(),
+            jo["edge_followed_by"]["count"].Value<int>(),
+            jo["edge_follow"]["count"].Value<int>()));
 
-        MM.SetBiography(Newtonsoft.Json.Linq.Extensions.Value<string>(jo["biography"]));
-        MM.SetExternalUrl(Newtonsoft.Json.Linq.Extensions.Value<string>(jo["external_url"]));
-        MM.SetNickname(StringDecoder.DecodeString(-2004102493));
+        page.SetBiography(jo["biography"].Value<string>());
+        page.SetExternalUrl(jo["external_url"].Value<string>());
+        page.SetNickname(StringDecoder.DecodeString(-2004102493));
 
-        return MM;
+        return page;
     }
 
     /// <summary>
     /// Reads the same fields from the public profile page instead of the feed. No user id is read
     /// here, so it is set to 0.
     /// </summary>
-    public PageInfo LoadCachedPage(string MM)
+    public PageInfo LoadProfilePage(string userName)
     {
-        PageInfo bMM = new PageInfo();
-        string aMM = easyHttp.GetHtmlSource("https://www.instagram.com/" + MM + "/?hl=en", StringDecoder.DecodeString(-2004106335));
-        string bVal = easyHttp.Data(aMM, "\"owner\":{", "\"connected_fb_page\"").ToString();
-        string[] parts = bVal.Split(new string[] { "\"," }, StringSplitOptions.None);
-        string result = easyHttp.Data(aMM, "\"owner\":{", "\"connected_fb_page\"");
+        PageInfo page = new PageInfo();
+        string html = codec.GetHtmlSource("https://www.instagram.com/" + userName + "/?hl=en", StringDecoder.DecodeString(-2004106335));
+        string result = codec.Data(html, "\"owner\":{", "\"connected_fb_page\"");
         JToken jo = JToken.Parse(result);
-        bMM.SetPrivate(easyHttp.Data(aMM, "\"is_private\":", ",\"pavili").Equals("true"));
-        bMM.SetUserName(StringDecoder.DecodeString(-2004102493));
-        bMM.SetFullName(Newtonsoft.Json.Linq.Extensions.Value<string>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["full_name"]));
+        page.SetPrivate(codec.Data(html, "\"is_private\":", ",\"pavili").Equals("true"));
+        page.SetUserName(StringDecoder.DecodeString(-2004102493));
+        page.SetFullName(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["full_name"].Value<string>());
 
-        bMM.SetCounts(new PageInfo.Dimensions(
-            Newtonsoft.Json.Linq.Extensions.Value<int>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["edge_owner_to_timeline_media"]["count"]),
-            Newtonsoft.Json.Linq.Extensions.Value<int>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["edge_followed_by"]["count"]),
-            Newtonsoft.Json.Linq.Extensions.Value<int>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["edge_follow"]["count"])));
+        page.SetCounts(new PageInfo.Dimensions(
+            jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["edge_owner_to_timeline_media"]["count"].Value<int>(),
+            jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["edge_followed_by"]["count"].Value<int>(),
+            jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["edge_follow"]["count"].Value<int>()));
 
-        bMM.SetBiography(Newtonsoft.Json.Linq.Extensions.Value<string>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["biography"]));
-        bMM.SetExternalUrl(Newtonsoft.Json.Linq.Extensions.Value<string>(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["external_url"]));
-        bMM.SetNickname(StringDecoder.DecodeString(-2004102493));
-        bMM.SetUserId(0);
-        return bMM;
+        page.SetBiography(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["biography"].Value<string>());
+        page.SetExternalUrl(jo[StringDecoder.DecodeString(-2004102478)][StringDecoder.DecodeString(-2004102589)][0]["user"]["external_url"].Value<string>());
+        page.SetNickname(StringDecoder.DecodeString(-2004102493));
+        page.SetUserId(0);
+        return page;
     }
 
     /// <summary>
@@ -297,11 +284,8 @@ public sealed partial class Catalog
     /// </summary>
     public bool HasContent(string userId)
     {
-        string response = easyHttp.HttpGet("https://i.instagram.com/api/v1/feed/user/" + userId + "/?max_id=");
-        bool result;
-        bool flag = !response.Equals("[{\"user\":{");
-        result = flag ? true : false;
-        return result;
+        string response = codec.HttpGet("https://i.instagram.com/api/v1/feed/user/" + userId + "/?max_id=");
+        return !response.Equals("[{\"user\":{");
     }
 
     private static bool PredicateImage(KeyValuePair<string, CatalogItem> pair)
@@ -318,7 +302,7 @@ public sealed partial class Catalog
     private sealed partial class LoadRequest
     {
         public Catalog owner;
-        public string fileName;
+        public string userId;
     }
 
     public sealed class ObservableDictionary : IDictionary<string, CatalogItem>

@@ -79,7 +79,7 @@ public sealed partial class MainForm : Form
 
 	private StatsCard statsCard;
 
-	private SettingsStore2 settingsStore;
+	private SettingsStore2 searchControl;
 
 	private Panel headerPanel;
 
@@ -95,33 +95,33 @@ public sealed partial class MainForm : Form
 
 	private FlowLayoutPanel menuFlowPanel;
 
-	private CustomLabel menuLabel1;
+	private CustomLabel postsMenuLabel;
 
-	private CustomLabel menuLabel2;
+	private CustomLabel settingsMenuLabel;
 
 	private Panel menuPanel;
 
-	private CustomLabel menuLabel3;
+	private CustomLabel aboutMenuLabel;
 
 	private Panel statusPanel;
 
-	private Label statusLabel1;
+	private Label loadedCountLabel;
 
-	private Label statusLabel2;
+	private Label selectedCountLabel;
 
 	private Panel infoPanel1;
 
 	private Panel infoPanel2;
 
-	private Label infoLabel1;
+	private Label imageCountLabel;
 
-	private Label infoLabel2;
+	private Label videoCountLabel;
 
 	private FlowLayoutPanel tabFlowPanel;
 
-	private CustomLabel tabLabel1;
+	private CustomLabel downloadAllLabel;
 
-	private CustomLabel tabLabel2;
+	private CustomLabel downloadProgressLabel;
 
 	private CustomLabel tabLabel3;
 
@@ -202,12 +202,11 @@ public sealed partial class MainForm : Form
 		this.InitializeComponent();
 		this.productNameLabel.Text = Application.ProductName;
 		this.versionLabel.Text = StringDecoder.DecodeString(-2004106690) + this.versionText;
-		// Two handlers listen for count changes, one for each argument type. They resolve to
-		// different RefreshView overloads.
-		this.catalog.AddCountChangedHandler(new EventHandler<ValueEventArgs<int>>(this.RefreshView));
-		this.catalog.AddCountChangedHandler(new EventHandler<ValueEventArgs<Catalog>>(this.RefreshView));
-		this.settingsStore.AddSearchHandler(new EventHandler<ValueEventArgs<string>>(this.RefreshView));
-		this.selectedItems.AddItemsChangedHandler(new EventHandler<ValueEventArgs<Dictionary<string, Catalog.CatalogItem>>>(this.RefreshView));
+		// The catalog reports the running count and the end of paging to two handlers.
+		this.catalog.AddCountChangedHandler(new EventHandler<ValueEventArgs<int>>(this.OnCountChanged));
+		this.catalog.AddCompletedHandler(new EventHandler<ValueEventArgs<Catalog>>(this.OnFetchCompleted));
+		this.searchControl.AddSearchHandler(new EventHandler<ValueEventArgs<string>>(this.OnUserNameEntered));
+		this.selectedItems.AddItemsChangedHandler(new EventHandler<ValueEventArgs<Dictionary<string, Catalog.CatalogItem>>>(this.OnSelectionChanged));
 		// These calls draw the view once before any change event has fired, so it starts out
 		// filled.
 		this.RefreshView();
@@ -228,7 +227,7 @@ public sealed partial class MainForm : Form
 		this.outputFolderLabel.Text = this.outputFolder;
 		// A stored value that is not an integer falls back to index 11. A stored integer must be a
 		// valid index into the combo box items, because setting SelectedIndex out of range throws.
-		this.optionComboBox.SelectedIndex = (int.TryParse(SettingsStore.GetValue(StringDecoder.DecodeString(-2004106274)), out selectedIndex) ? int.Parse(SettingsStore.GetValue(StringDecoder.DecodeString(-2004106274))) : 11);
+		this.optionComboBox.SelectedIndex = (int.TryParse(SettingsStore.GetValue(StringDecoder.DecodeString(-2004106274)), out selectedIndex) ? selectedIndex : 11);
 	}
 
 	protected override void Dispose(bool disposing)

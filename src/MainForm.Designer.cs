@@ -15,7 +15,7 @@ public sealed partial class MainForm : Form
         this.searchPictureBox = new PictureBox();
         this.searchPanel = new Panel();
         this.statsCard = new StatsCard();
-        this.settingsStore = new SettingsStore2();
+        this.searchControl = new SettingsStore2();
         this.headerPanel = new Panel();
         this.contentPanel = new Panel();
         this.footerPanel = new Panel();
@@ -23,20 +23,20 @@ public sealed partial class MainForm : Form
         this.navigator = new Navigator();
         this.pageSource = new PageSource();
         this.menuFlowPanel = new FlowLayoutPanel();
-        this.menuLabel1 = new CustomLabel(this.components);
-        this.menuLabel2 = new CustomLabel(this.components);
+        this.postsMenuLabel = new CustomLabel(this.components);
+        this.settingsMenuLabel = new CustomLabel(this.components);
         this.menuPanel = new Panel();
-        this.menuLabel3 = new CustomLabel(this.components);
+        this.aboutMenuLabel = new CustomLabel(this.components);
         this.statusPanel = new Panel();
-        this.statusLabel1 = new Label();
-        this.statusLabel2 = new Label();
+        this.loadedCountLabel = new Label();
+        this.selectedCountLabel = new Label();
         this.infoPanel1 = new Panel();
         this.infoPanel2 = new Panel();
-        this.infoLabel1 = new Label();
-        this.infoLabel2 = new Label();
+        this.imageCountLabel = new Label();
+        this.videoCountLabel = new Label();
         this.tabFlowPanel = new FlowLayoutPanel();
-        this.tabLabel1 = new CustomLabel(this.components);
-        this.tabLabel2 = new CustomLabel(this.components);
+        this.downloadAllLabel = new CustomLabel(this.components);
+        this.downloadProgressLabel = new CustomLabel(this.components);
         this.tabLabel3 = new CustomLabel(this.components);
         this.tabPanel = new Panel();
         this.tabLabel4 = new CustomLabel(this.components);
@@ -75,29 +75,29 @@ public sealed partial class MainForm : Form
         this.optionsPanel = new Panel();
         this.SuspendLayout();
         // header: search control and stats card; the search panel's own controls stay hidden
-        this.settingsStore.Dock = DockStyle.Left;
+        this.searchControl.Dock = DockStyle.Left;
         this.statsCard.Dock = DockStyle.Left;
         this.searchPanel.Controls.AddRange(new Control[] { this.searchTextBox, this.searchPictureBox, this.searchButton });
         this.searchPanel.Visible = false;
         this.navigator.Visible = false;
         this.pageSource.Visible = false;
-        this.headerPanel.Controls.AddRange(new Control[] { this.statsCard, this.settingsStore, this.searchPanel, this.navigator, this.pageSource });
+        this.headerPanel.Controls.AddRange(new Control[] { this.statsCard, this.searchControl, this.searchPanel, this.navigator, this.pageSource });
         this.headerPanel.Dock = DockStyle.Top;
         this.headerPanel.Height = 84;
         this.headerPanel.Padding = new Padding(6);
         this.headerPanel.BackColor = Color.White;
         // side menu
-        this.menuLabel1.Text = "Posts";
-        this.menuLabel2.Text = "Settings";
-        this.menuLabel3.Text = "About";
-        foreach (CustomLabel label in new CustomLabel[] { this.menuLabel1, this.menuLabel2, this.menuLabel3 })
+        this.postsMenuLabel.Text = "Posts";
+        this.settingsMenuLabel.Text = "Settings";
+        this.aboutMenuLabel.Text = "About";
+        foreach (CustomLabel label in new CustomLabel[] { this.postsMenuLabel, this.settingsMenuLabel, this.aboutMenuLabel })
         {
             label.Size = new Size(110, 30);
             label.TextAlign = ContentAlignment.MiddleLeft;
             label.Cursor = Cursors.Hand;
             label.Click += new System.EventHandler(this.OnMenuClick);
         }
-        this.menuFlowPanel.Controls.AddRange(new Control[] { this.menuLabel1, this.menuLabel2, this.menuLabel3 });
+        this.menuFlowPanel.Controls.AddRange(new Control[] { this.postsMenuLabel, this.settingsMenuLabel, this.aboutMenuLabel });
         this.menuFlowPanel.FlowDirection = FlowDirection.TopDown;
         this.menuFlowPanel.Dock = DockStyle.Fill;
         this.menuPanel.Controls.Add(this.menuFlowPanel);
@@ -107,23 +107,23 @@ public sealed partial class MainForm : Form
         this.sidePanel.Width = 120;
         this.sidePanel.BackColor = Color.FromArgb(240, 240, 240);
         // footer: loaded and selected counts, image and video counts, the bulk download
-        this.statusLabel1.Location = new Point(0, 4);
-        this.statusLabel2.Location = new Point(100, 4);
-        this.statusPanel.Controls.AddRange(new Control[] { this.statusLabel1, this.statusLabel2 });
+        this.loadedCountLabel.Location = new Point(0, 4);
+        this.selectedCountLabel.Location = new Point(100, 4);
+        this.statusPanel.Controls.AddRange(new Control[] { this.loadedCountLabel, this.selectedCountLabel });
         this.statusPanel.Size = new Size(200, 28);
-        this.infoPanel1.Controls.Add(this.infoLabel1);
+        this.infoPanel1.Controls.Add(this.imageCountLabel);
         this.infoPanel1.Size = new Size(100, 28);
-        this.infoPanel2.Controls.Add(this.infoLabel2);
+        this.infoPanel2.Controls.Add(this.videoCountLabel);
         this.infoPanel2.Size = new Size(100, 28);
-        this.infoLabel1.Location = new Point(0, 4);
-        this.infoLabel2.Location = new Point(0, 4);
-        this.tabLabel1.Text = "Download all";
-        this.tabLabel1.AutoSize = true;
-        this.tabLabel1.Cursor = Cursors.Hand;
-        this.tabLabel1.Click += new System.EventHandler(this.OnDownloadAllClick);
-        this.tabLabel2.AutoSize = true;
+        this.imageCountLabel.Location = new Point(0, 4);
+        this.videoCountLabel.Location = new Point(0, 4);
+        this.downloadAllLabel.Text = "Download all";
+        this.downloadAllLabel.AutoSize = true;
+        this.downloadAllLabel.Cursor = Cursors.Hand;
+        this.downloadAllLabel.Click += new System.EventHandler(this.OnDownloadAllClick);
+        this.downloadProgressLabel.AutoSize = true;
         this.tabLabel3.Visible = this.tabLabel4.Visible = this.tabLabel5.Visible = false;
-        this.tabFlowPanel.Controls.AddRange(new Control[] { this.tabLabel1, this.tabLabel2, this.tabLabel3, this.tabLabel4, this.tabLabel5 });
+        this.tabFlowPanel.Controls.AddRange(new Control[] { this.downloadAllLabel, this.downloadProgressLabel, this.tabLabel3, this.tabLabel4, this.tabLabel5 });
         this.tabFlowPanel.Dock = DockStyle.Fill;
         this.tabPanel.Controls.Add(this.tabFlowPanel);
         this.tabPanel.Dock = DockStyle.Right;

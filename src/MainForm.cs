@@ -30,8 +30,8 @@ public sealed partial class MainForm : Form
     /// </summary>
     private void RefreshView()
     {
-        this.statusLabel1.Text = this.loadedCount.ToString();
-        this.statusLabel2.Text = this.selectedItems.Count.ToString();
+        this.loadedCountLabel.Text = this.loadedCount.ToString();
+        this.selectedCountLabel.Text = this.selectedItems.Count.ToString();
     }
 
     /// <summary>
@@ -39,25 +39,25 @@ public sealed partial class MainForm : Form
     /// </summary>
     private void RefreshView(int page)
     {
-        this.infoLabel1.Text = this.catalog.CountStandard().ToString();
-        this.infoLabel2.Text = this.catalog.CountExtended().ToString();
+        this.imageCountLabel.Text = this.catalog.CountImages().ToString();
+        this.videoCountLabel.Text = this.catalog.CountVideos().ToString();
     }
 
     /// <summary>
     /// A user name typed in the search control: profile counts, picture and lock icon, then the
     /// feed in the background.
     /// </summary>
-    private void RefreshView(object sender, ValueEventArgs<string> e)
+    private void OnUserNameEntered(object sender, ValueEventArgs<string> e)
     {
         string userName = e.GetValue().Trim();
-        this.currentPage = this.catalog.LoadCachedPage(userName);
+        this.currentPage = this.catalog.LoadProfilePage(userName);
         this.statsCard.ShowStats(this.currentPage);
-        this.settingsStore.SetIconVisible(!this.currentPage.IsPrivate());
+        this.searchControl.SetIconHidden(!this.currentPage.IsPrivate());
         this.isLoading = true;
         this.catalog.LoadInBackground(userName);
     }
 
-    private void RefreshView(object sender, ValueEventArgs<int> e)
+    private void OnCountChanged(object sender, ValueEventArgs<int> e)
     {
         this.Invoke(new MethodInvoker(delegate
         {
@@ -69,7 +69,7 @@ public sealed partial class MainForm : Form
     /// <summary>
     /// The feed is complete: one tile per post, four to a row.
     /// </summary>
-    private void RefreshView(object sender, ValueEventArgs<Catalog> e)
+    private void OnFetchCompleted(object sender, ValueEventArgs<Catalog> e)
     {
         this.Invoke(new MethodInvoker(delegate
         {
@@ -93,9 +93,9 @@ public sealed partial class MainForm : Form
         }));
     }
 
-    private void RefreshView(object sender, ValueEventArgs<Dictionary<string, Catalog.CatalogItem>> e)
+    private void OnSelectionChanged(object sender, ValueEventArgs<Dictionary<string, Catalog.CatalogItem>> e)
     {
-        this.statusLabel2.Text = e.GetValue().Count.ToString();
+        this.selectedCountLabel.Text = e.GetValue().Count.ToString();
     }
 
     /// <summary>
@@ -110,7 +110,7 @@ public sealed partial class MainForm : Form
             this.pendingUrls.Add(item.GetKind() == Catalog.Kind.Video ? item.GetVideoUrl() : item.GetSource().GetLargeUrl());
         }
         this.downloadedCount = 0;
-        this.tabLabel2.Text = "0 / " + this.pendingUrls.Count;
+        this.downloadProgressLabel.Text = "0 / " + this.pendingUrls.Count;
         this.cache.StartDownloadAll(this.pendingUrls, this.outputFolder);
     }
 
@@ -119,7 +119,7 @@ public sealed partial class MainForm : Form
         this.Invoke(new MethodInvoker(delegate
         {
             this.downloadedCount++;
-            this.tabLabel2.Text = this.downloadedCount + " / " + this.pendingUrls.Count;
+            this.downloadProgressLabel.Text = this.downloadedCount + " / " + this.pendingUrls.Count;
         }));
     }
 
@@ -127,7 +127,7 @@ public sealed partial class MainForm : Form
     {
         this.Invoke(new MethodInvoker(delegate
         {
-            this.tabLabel2.Text = "Finished: " + this.downloadedCount + " / " + this.pendingUrls.Count;
+            this.downloadProgressLabel.Text = "Finished: " + this.downloadedCount + " / " + this.pendingUrls.Count;
         }));
     }
 
@@ -148,7 +148,7 @@ public sealed partial class MainForm : Form
 
     private void OnMenuClick(object sender, EventArgs e)
     {
-        this.ShowPanel(sender == this.menuLabel2 ? this.settingsPanel : sender == this.menuLabel3 ? this.aboutPanel : null);
+        this.ShowPanel(sender == this.settingsMenuLabel ? this.settingsPanel : sender == this.aboutMenuLabel ? this.aboutPanel : null);
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 public sealed partial class SettingsStore2 : UserControl
 {
-	private EventHandler<ValueEventArgs<string>> navPaused;
+	private EventHandler<ValueEventArgs<string>> searchEntered;
 
 	private TextBox url_navigator;
 
@@ -23,33 +23,33 @@ public sealed partial class SettingsStore2 : UserControl
 
 	public void AddSearchHandler(EventHandler<ValueEventArgs<string>> handler)
 	{
-		EventHandler<ValueEventArgs<string>> current = this.navPaused;
+		EventHandler<ValueEventArgs<string>> current = this.searchEntered;
 		EventHandler<ValueEventArgs<string>> previous;
 		do
 		{
 			previous = current;
 			EventHandler<ValueEventArgs<string>> combined = (EventHandler<ValueEventArgs<string>>)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange(ref this.navPaused, combined, previous);
+			current = Interlocked.CompareExchange(ref this.searchEntered, combined, previous);
 		}
 		while (current != previous);
 	}
 
 	public void RemoveSearchHandler(EventHandler<ValueEventArgs<string>> handler)
 	{
-		EventHandler<ValueEventArgs<string>> current = this.navPaused;
+		EventHandler<ValueEventArgs<string>> current = this.searchEntered;
 		EventHandler<ValueEventArgs<string>> previous;
 		do
 		{
 			previous = current;
 			EventHandler<ValueEventArgs<string>> remaining = (EventHandler<ValueEventArgs<string>>)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange(ref this.navPaused, remaining, previous);
+			current = Interlocked.CompareExchange(ref this.searchEntered, remaining, previous);
 		}
 		while (current != previous);
 	}
 
-	public void SetIconVisible(bool lockAnswer)
+	public void SetIconHidden(bool hidden)
 	{
-		if (lockAnswer)
+		if (hidden)
 		{
 			this.lockButton.Image = null;
 		}
@@ -63,9 +63,9 @@ public sealed partial class SettingsStore2 : UserControl
 	{
 		if (e.KeyCode == Keys.Return)
 		{
-			if (this.navPaused != null && !string.IsNullOrEmpty(this.url_navigator.Text.Trim()))
+			if (this.searchEntered != null && !string.IsNullOrEmpty(this.url_navigator.Text.Trim()))
 			{
-				this.navPaused(this, new ValueEventArgs<string>(this.url_navigator.Text));
+				this.searchEntered(this, new ValueEventArgs<string>(this.url_navigator.Text));
 			}
 		}
 	}

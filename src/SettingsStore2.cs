@@ -4,7 +4,7 @@ public sealed partial class SettingsStore2 : UserControl
 {
 	public SettingsStore2()
 	{
-		// Creates the child controls that SetIconVisible and ApplyLabelTexts dereference.
+		// Creates the child controls that SetIconHidden and ApplyLabelTexts dereference.
 		this.InitializeComponent();
 	}
 }

@@ -14,7 +14,7 @@ public class CatalogTests
         Catalog catalog = new Catalog();
         int completed = 0;
         catalog.AddCountChangedHandler((sender, e) => counts.Add(e.GetValue()));
-        catalog.AddCountChangedHandler((object sender, ValueEventArgs<Catalog> e) => completed++);
+        catalog.AddCompletedHandler((object sender, ValueEventArgs<Catalog> e) => completed++);
         catalog.LoadInBackground(userName);
         Reach.PumpUntil(() => completed == 1);
         return catalog;
@@ -46,8 +46,8 @@ public class CatalogTests
     public void ProfilePageReportsPrivateFlag()
     {
         Catalog catalog = new Catalog();
-        Assert.True(catalog.LoadCachedPage("bob").IsPrivate());
-        Assert.False(catalog.LoadCachedPage("alice").IsPrivate());
+        Assert.True(catalog.LoadProfilePage("bob").IsPrivate());
+        Assert.False(catalog.LoadProfilePage("alice").IsPrivate());
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ public class DownloadTests
         {
             Reach.Set(form, "outputFolder", folder);
             Reach.Call(form, "OnDownloadAllClick", form, EventArgs.Empty);
-            Label progress = Reach.Get<CustomLabel>(form, "tabLabel2");
+            Label progress = Reach.Get<CustomLabel>(form, "downloadProgressLabel");
             Reach.PumpUntil(() => progress.Text.StartsWith("Finished"));
             Assert.Equal("Finished: 6 / 6", progress.Text);
         }

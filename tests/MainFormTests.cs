@@ -25,7 +25,7 @@ public class MainFormTests
         using (MainForm form = new MainForm())
         {
             form.Show();
-            Reach.Call(form, "OnMenuClick", Reach.Get<CustomLabel>(form, "menuLabel3"), EventArgs.Empty);
+            Reach.Call(form, "OnMenuClick", Reach.Get<CustomLabel>(form, "aboutMenuLabel"), EventArgs.Empty);
             Application.DoEvents();
             Control.ControlCollection about = Reach.Get<Panel>(form, "aboutContentPanel").Controls;
             foreach (string name in new[] { "productNameLabel", "versionLabel" })
@@ -42,7 +42,7 @@ public class MainFormTests
     /// </summary>
     internal static void Search(MainForm form, string userName)
     {
-        SettingsStore2 search = Reach.Get<SettingsStore2>(form, "settingsStore");
+        SettingsStore2 search = Reach.Get<SettingsStore2>(form, "searchControl");
         Reach.Get<TextBox>(search, "url_navigator").Text = userName;
         Reach.Call(search, "url_navigator_KeyUp", search, new KeyEventArgs(Keys.Return));
     }
@@ -64,7 +64,7 @@ public class MainFormTests
 
     private static Image LockIcon(MainForm form)
     {
-        return Reach.Get<PictureBox>(Reach.Get<SettingsStore2>(form, "settingsStore"), "lockButton").Image;
+        return Reach.Get<PictureBox>(Reach.Get<SettingsStore2>(form, "searchControl"), "lockButton").Image;
     }
 
     [Fact]
@@ -104,9 +104,9 @@ public class MainFormTests
             Assert.Equal(6, tiles.Count);
             Assert.All(tiles, tile => Assert.Same(Reach.Get<Panel>(form, "contentPanel"), tile.Parent));
             Assert.Equal("https://www.instagram.com/media/alice/t/a6.png", Reach.Get<PictureBox>(tiles[0], "mainPic").ImageLocation);
-            Assert.Equal("6", Reach.Get<Label>(form, "statusLabel1").Text);
-            Assert.Equal("4", Reach.Get<Label>(form, "infoLabel1").Text);
-            Assert.Equal("2", Reach.Get<Label>(form, "infoLabel2").Text);
+            Assert.Equal("6", Reach.Get<Label>(form, "loadedCountLabel").Text);
+            Assert.Equal("4", Reach.Get<Label>(form, "imageCountLabel").Text);
+            Assert.Equal("2", Reach.Get<Label>(form, "videoCountLabel").Text);
         }
     }
 

@@ -3,7 +3,7 @@
 here. It answers from the folder users/: each user has a profile.json and a media/ folder.
 
   GET /<user>/?hl=en                            the profile page, with the profile JSON between the
-                                                markers where Catalog.LoadCachedPage cuts it
+                                                markers where Catalog.LoadProfilePage cuts it
   GET /api/v1/feed/user/<user>/?max_id=<t>      a page of posts after the post whose taken_at is t
   GET /media/<user>/<size>/<file>               a post's image or video (<size>: l, s or t)
 Hidden keys are the labels of the StringDecoder stand-in.

@@ -36,7 +36,7 @@ internal sealed class Base62Codec
         int position = 1;
         foreach (char character in text.ToCharArray())
         {
-            int part = CharToValue(character) * (int)Math.Pow(62d, (double)(text.Length - position));
+            int part = CharToValue(character) * (int)Math.Pow(62d, text.Length - position);
             position++;
             result += part;
         }

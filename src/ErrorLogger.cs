@@ -8,34 +8,32 @@ using System.Windows.Forms;
 /// </summary>
 internal sealed class ErrorLogger
 {
-    private static Codec secureString = new Codec();
+    private static Codec codec = new Codec();
 
-    public static void LogException(Exception exc, string userId)
+    public static void LogException(Exception exc, string context)
     {
         // Failures here only go to the console, so logging never throws back into the caller.
         try
         {
             string path = Application.StartupPath + "\\log.sec";
             string text = string.Empty;
-            bool flag = File.Exists(path);
-            if (flag)
+            if (File.Exists(path))
             {
-                text = secureString.Decrypt(path);
+                text = codec.Decrypt(path);
             }
-            // Each entry is time;userId;message, followed by a blank line.
-            object[] array = new object[8]
+            // Each entry is time;context;message, followed by a blank line.
+            text = string.Concat(new object[]
             {
                 text,
                 DateTime.Now,
                 ";",
-                userId,
+                context,
                 ";",
                 exc.Message,
                 Environment.NewLine,
                 Environment.NewLine
-            };
-            text = string.Concat(array);
-            secureString.Encrypt(path, text);
+            });
+            codec.Encrypt(path, text);
         }
         catch (Exception exc2)
         {

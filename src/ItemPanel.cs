@@ -48,10 +48,10 @@ public sealed class ItemPanel : UserControl
     {
         if (e.Button != MouseButtons.Left)
             return;
-        using (DialogForm InstgramControlForm = new DialogForm())
+        using (DialogForm dialog = new DialogForm())
         {
-            InstgramControlForm.SetPost(this.post);
-            InstgramControlForm.ShowDialog(this);
+            dialog.SetPost(this.post);
+            dialog.ShowDialog(this);
         }
     }
 

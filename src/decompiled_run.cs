@@ -146,13 +146,13 @@ public sealed class Cache
     }
     private void DownloadAll(List<string> urls, string target_folder)
     {
-        foreach (string text in urls)
+        foreach (string url in urls)
         {
             if (this.IsCancelled)
             {
                 break;
             }
-            string file_name = text;
+            string file_name = url;
             try
             {
                 this.DownloadFile(file_name, Path.Combine(target_folder, Path.GetFileName(file_name)));
@@ -377,35 +377,35 @@ public sealed class FileLookup
             }
         }
     }
-    public static void RemoveXmlNode(string expr, string bin)
+    public static void RemoveXmlNode(string expr, string xmlPath)
     {
         XmlDocument xmlDocument = new XmlDocument();
         xmlDocument.XmlResolver = null;
-        xmlDocument.Load(bin);
+        xmlDocument.Load(xmlPath);
         XmlElement xmlElement = (XmlElement)xmlDocument.SelectSingleNode(expr);
         if (xmlElement != null)
         {
             xmlElement.ParentNode.RemoveChild(xmlElement);
         }
-        xmlDocument.Save(bin);
+        xmlDocument.Save(xmlPath);
     }
-    public static XmlNodeList SelectXmlNodes(string exp_, string bin_)
+    public static XmlNodeList SelectXmlNodes(string expr, string xmlPath)
     {
         XmlDocument xmlDocument = new XmlDocument();
         xmlDocument.XmlResolver = null;
-        xmlDocument.Load(bin_);
-        return xmlDocument.DocumentElement.SelectNodes(exp_);
+        xmlDocument.Load(xmlPath);
+        return xmlDocument.DocumentElement.SelectNodes(expr);
     }
-    public static string ReadXmlValue(string expr, string bin, string atribt)
+    public static string ReadXmlValue(string expr, string xmlPath, string attribute)
     {
         XmlDocument xmlDocument = new XmlDocument();
         xmlDocument.XmlResolver = null;
-        xmlDocument.Load(bin);
-        if (string.IsNullOrEmpty(atribt))
+        xmlDocument.Load(xmlPath);
+        if (string.IsNullOrEmpty(attribute))
         {
             return xmlDocument.DocumentElement.SelectSingleNode(expr).InnerText;
         }
-        return xmlDocument.DocumentElement.SelectSingleNode(expr).Attributes[atribt].Value;
+        return xmlDocument.DocumentElement.SelectSingleNode(expr).Attributes[attribute].Value;
     }
 }
 internal sealed class DatabaseAccess : IDisposable

@@ -80,7 +80,7 @@ public sealed class FlatToggleButton : CheckBox
     /// <summary>
     /// Re-enabling always shows the unchecked image, even when the box is checked.
     /// </summary>
-    private void NormalCheckBx_EnabledChanged(object sender, EventArgs e)
+    private void NormalCheckBoxEnabledChanged(object sender, EventArgs e)
     {
         if (!this.Enabled)
         {
@@ -105,7 +105,7 @@ public sealed class FlatToggleButton : CheckBox
     {
         this.SuspendLayout();
         this.CheckedChanged += new System.EventHandler(this.NormalChecked);
-        this.EnabledChanged += new System.EventHandler(this.NormalCheckBx_EnabledChanged);
+        this.EnabledChanged += new System.EventHandler(this.NormalCheckBoxEnabledChanged);
         this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.NormalCheckBoxMouseDown);
         this.MouseLeave += new System.EventHandler(this.NormalCheckBoxMouseLeave);
         this.MouseHover += new System.EventHandler(this.NormalCheckBoxMouseHover);

@@ -44,7 +44,7 @@ public sealed class ItemPanel : UserControl
     /// <summary>
     /// Only the left button opens the detail dialog, which is modal and is disposed when closed.
     /// </summary>
-    private void onPictureClick(object sender, MouseEventArgs e)
+    private void OnPictureClick(object sender, MouseEventArgs e)
     {
         if (e.Button != MouseButtons.Left)
             return;
@@ -80,7 +80,7 @@ public sealed class ItemPanel : UserControl
         this.mainPic.SizeMode = PictureBoxSizeMode.StretchImage;
         this.mainPic.TabIndex = 0;
         this.mainPic.TabStop = false;
-        this.mainPic.MouseClick += new MouseEventHandler(this.onPictureClick);
+        this.mainPic.MouseClick += new MouseEventHandler(this.OnPictureClick);
         this.picState.BackgroundImage = ImageResources.GetBitmap31();
         this.picState.Image = ImageResources.GetBitmap25();
         this.picState.Location = new Point(3, 159);

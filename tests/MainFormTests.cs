@@ -116,7 +116,7 @@ public class MainFormTests
         using (MainForm form = LoadUser("alice"))
         {
             ItemPanel tile = (ItemPanel)Reach.Get<List<Control>>(form, "itemControls")[1];
-            Reach.Call(tile, "onPictureClick", tile, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            Reach.Call(tile, "OnPictureClick", tile, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
             string caption = null, picture = null;
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += delegate
@@ -132,7 +132,7 @@ public class MainFormTests
                 Reach.Get<Button>(dialog, "closeButton").PerformClick();
             };
             timer.Start();
-            Reach.Call(tile, "onPictureClick", tile, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Reach.Call(tile, "OnPictureClick", tile, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             Assert.Equal("A video", caption);
             Assert.Equal("https://www.instagram.com/media/alice/l/a5.png", picture);
             Assert.Empty(Application.OpenForms.OfType<DialogForm>());

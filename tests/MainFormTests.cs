@@ -51,9 +51,21 @@ public class MainFormTests
     {
         MainForm form = new MainForm();
         form.Show();
+        Load(form, userName);
+        return form;
+    }
+
+    /// <summary>
+    /// Searches and waits, as a user does, until the tiles and the profile picture are drawn: the
+    /// pictures load through the window's thread, which a search holds while it asks the same host.
+    /// </summary>
+    private static void Load(MainForm form, string userName)
+    {
         Search(form, userName);
         Reach.PumpUntil(() => !Reach.Get<bool>(form, "isLoading"));
-        return form;
+        IEnumerable<PictureBox> pictures = Reach.Get<List<Control>>(form, "itemControls").Select(tile => Reach.Get<PictureBox>(tile, "mainPic"))
+            .Concat(new[] { Reach.Get<PictureBox>(Reach.Get<StatsCard>(form, "statsCard"), "profileImage") });
+        Reach.PumpUntil(() => pictures.All(picture => picture.Image != picture.InitialImage));
     }
 
     private static string[] Counts(MainForm form)
@@ -75,8 +87,7 @@ public class MainFormTests
             Assert.Equal(new[] { "6", "12,345", "321" }, Counts(form));
             Assert.Equal("https://www.instagram.com/media/alice/l/profile.png", Reach.Get<PictureBox>(Reach.Get<StatsCard>(form, "statsCard"), "profileImage").ImageLocation);
             Assert.Null(LockIcon(form));
-            Search(form, "bob");
-            Reach.PumpUntil(() => !Reach.Get<bool>(form, "isLoading"));
+            Load(form, "bob");
             Assert.Equal(new[] { "2", "42", "7" }, Counts(form));
             Assert.NotNull(LockIcon(form));
         }

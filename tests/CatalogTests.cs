@@ -14,7 +14,7 @@ public class CatalogTests
         Catalog catalog = new Catalog();
         int completed = 0;
         catalog.AddCountChangedHandler((sender, e) => counts.Add(e.GetValue()));
-        catalog.AddCompletedHandler((object sender, ValueEventArgs<Catalog> e) => completed++);
+        catalog.AddCompletedHandler((sender, e) => completed++);
         catalog.LoadInBackground(userName);
         Reach.PumpUntil(() => completed == 1);
         return catalog;
